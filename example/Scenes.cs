@@ -147,19 +147,13 @@ public static class Scenes
         health.healthSpawn = Sound("HealthSound");
         health.hitSound = Sound("HitSound");
 
-        GameObject powerUp1 = Mover("PowerUp1", "Powerup", airport ? 0.75f : 0f).Prefab();
-        GameObject powerUp2 = Mover("PowerUp2", "Powerup", airport ? 0.75f : 0f).Prefab();
-        GameObject explosion = Make("PlayerExplosion").Prefab();
-        GameObject pauseMenu = Make("PauseMenu"), pauseButton = Make("PauseButton"), gameOverMenu = Make("GameOverMenu");
-        GameObject gameOverScore = Make("FinalScore");
-        gameOverScore.AddComponent<Text>();
-        AudioSource carStartingSound = Sound("CarStart");
-
         GameController game1 = null;
         GameController2 game2 = null;
+        // The fields both controllers have, with the same names.
+        dynamic game;
         if (airport)
         {
-            game2 = controller.AddComponent<GameController2>();
+            game = game2 = controller.AddComponent<GameController2>();
             GameObject[] lanePrefabs = new GameObject[2];
             for (int i = 0; i < 2; i++)
             {
@@ -169,27 +163,12 @@ public static class Scenes
             }
             game2.Lane1 = lanePrefabs[0];
             game2.Lane2 = lanePrefabs[1];
-            game2.powerUp1 = powerUp1;
-            game2.powerUp2 = powerUp2;
-            game2.bikeUpperLaneCount = game2.bikeBottomLaneCount = 3;
-            game2.spawnBikeUpperLaneWait = game2.spawnBikeBottomLaneWait = 1f;
-            game2.spawnBikeUpperLaneStart = 1f;
-            game2.spawnBikeBottomLaneStart = 1.5f;
-            game2.spawnBikeUpperLaneWaveWait = game2.spawnBikeBottomLaneWaveWait = 2f;
-            game2.playerExplosion = explosion;
-            game2.player = player;
-            game2.playerObject = playerObject;
-            game2.gameOverScore = gameOverScore;
             game2.playerFinish = Make("FinishCar").Prefab();
             game2.finishAirplane = Make("FinishPlane").Prefab();
             game2.requiredTimeText = Label("RequiredTime");
             game2.remainingTimeText = Label("RemainingTime");
             game2.secondsImage = Make("Seconds");
-            game2.pauseMenu = pauseMenu;
-            game2.pauseButton = pauseButton;
-            game2.gameOverMenu = gameOverMenu;
             game2.finishMenu = Make("FinishMenu", null, false);
-            game2.carStartingSound = carStartingSound;
             // A checkpoint gate across all four lanes, reaching the player about 3 s in.
             GameObject check = Mover("CheckPoint", "CheckPoint");
             check.transform.position = new Vector3(10f, -1f, 0f);
@@ -197,7 +176,7 @@ public static class Scenes
         }
         else
         {
-            game1 = controller.AddComponent<GameController>();
+            game = game1 = controller.AddComponent<GameController>();
             GameObject bike1 = Mover("Bike1", "Enemy"), bike2 = Mover("Bike2", "Enemy");
             bike1.AddComponent<RidersChange>().riders = Row("Rider", 4, bike1, false);
             bike2.AddComponent<BicycleChange>().character = Row("Bicycle", 2, bike2, false);
@@ -205,26 +184,27 @@ public static class Scenes
             game1.Bike2 = bike2.Prefab();
             game1.Bike12 = Character<MaleCharacter>("Bike12");
             game1.Bike22 = Character<FemaleCharacter>("Bike22");
-            game1.powerUp1 = powerUp1;
-            game1.powerUp2 = powerUp2;
-            game1.bikeUpperLaneCount = game1.bikeBottomLaneCount = 3;
-            game1.spawnBikeUpperLaneWait = game1.spawnBikeBottomLaneWait = 1f;
-            game1.spawnBikeUpperLaneStart = 1f;
-            game1.spawnBikeBottomLaneStart = 1.5f;
-            game1.spawnBikeUpperLaneWaveWait = game1.spawnBikeBottomLaneWaveWait = 2f;
-            game1.playerExplosion = explosion;
-            game1.player = player;
-            game1.playerObject = playerObject;
-            game1.gameOverScore = gameOverScore;
             game1.scoreText = Label("Score");
-            game1.pauseMenu = pauseMenu;
-            game1.pauseButton = pauseButton;
-            game1.gameOverMenu = gameOverMenu;
             game1.FBLevel = Make("FBLevel");
             game1.FBLevel.AddComponent<FBLevel1>();
-            game1.carStartingSound = carStartingSound;
             game1.multiplier = Row("Multiplier", 11, null, false);
         }
+        game.powerUp1 = Mover("PowerUp1", "Powerup", airport ? 0.75f : 0f).Prefab();
+        game.powerUp2 = Mover("PowerUp2", "Powerup", airport ? 0.75f : 0f).Prefab();
+        game.bikeUpperLaneCount = game.bikeBottomLaneCount = 3;
+        game.spawnBikeUpperLaneWait = game.spawnBikeBottomLaneWait = 1f;
+        game.spawnBikeUpperLaneStart = 1f;
+        game.spawnBikeBottomLaneStart = 1.5f;
+        game.spawnBikeUpperLaneWaveWait = game.spawnBikeBottomLaneWaveWait = 2f;
+        game.playerExplosion = Make("PlayerExplosion").Prefab();
+        game.player = player;
+        game.playerObject = playerObject;
+        game.gameOverScore = Make("FinalScore");
+        game.gameOverScore.AddComponent<Text>();
+        game.pauseMenu = Make("PauseMenu");
+        game.pauseButton = Make("PauseButton");
+        game.gameOverMenu = Make("GameOverMenu");
+        game.carStartingSound = Sound("CarStart");
         health.gameController = game1;
         health.gameController2 = game2;
 

@@ -188,9 +188,7 @@ public class JobTests : Play
     [Fact]
     public void J12_Level2TimersCountDownWhileLanesSpawn()
     {
-        Store("timeRemainig", 30f);
-        Store("gameTime", 33f);
-        Run("load level2");
+        Level2(30f, 33f);
         Find("Player").SetActive(false);
         Run("wait 1");
         Assert.Equal("28.0", Script<Text>("RequiredTime").text);
@@ -204,10 +202,7 @@ public class JobTests : Play
     [Fact]
     public void J13_CheckpointFreezesForTwoSecondsAndCostsTwo()
     {
-        Store("timeRemainig", 30f);
-        Store("gameTime", 33f);
-        Run("load level2");
-        GameController2 game = Script<GameController2>("GameController");
+        GameController2 game = Level2(30f, 33f);
         Until(() => game.AtCheck);
         Assert.Equal(0f, Time.timeScale);
         Assert.Null(Find("CheckPoint"));
@@ -223,14 +218,12 @@ public class JobTests : Play
     [Fact]
     public void J14_Level2FinishRaisesTheMultiplierAndUnlocks()
     {
-        Store("timeRemainig", 10f);
-        Store("gameTime", 13f);
         Store("MultiplyFinish", 1.5f);
         Store("Multiplier", 1f);
-        Run("load level2");
+        GameController2 game = Level2(10f, 13f);
         Find("Player").SetActive(false);
         Run("wait 9.1");
-        Assert.True(Script<GameController2>("GameController").finishGame);
+        Assert.True(game.finishGame);
         Assert.Equal("", Script<Text>("RequiredTime").text);
         Assert.Equal("", Script<Text>("RemainingTime").text);
         Assert.Null(Find("Seconds"));
@@ -249,10 +242,8 @@ public class JobTests : Play
     [Fact]
     public void J15_Level2MenusAndCrash()
     {
-        Store("timeRemainig", 30f);
-        Store("gameTime", 33f);
-        Run("load level2", "wait 1", "send GameController PausedGame");
-        GameController2 game = Script<GameController2>("GameController");
+        GameController2 game = Level2(30f, 33f);
+        Run("wait 1", "send GameController PausedGame");
         Assert.Equal(0f, Time.timeScale);
         Assert.NotNull(Find("PauseMenu"));
         string left = Script<Text>("RequiredTime").text;
@@ -305,12 +296,11 @@ public class JobTests : Play
         Assert.Equal(4, health.playerHealth);
         Assert.NotNull(Find("Health5"));
         Assert.Equal(1, Said("sound played: HealthSound"));
-        Store("timeRemainig", 30f);
-        Store("gameTime", 33f);
-        Run("load level2", "wait 0.1");
+        GameController2 game2 = Level2(30f, 33f);
+        Run("wait 0.1");
         Find("CheckPoint").transform.position = new Vector3(-6f, -1f, 0f);
         Run("wait 0.1");
-        Assert.True(Script<GameController2>("GameController").AtCheck);
+        Assert.True(game2.AtCheck);
         Assert.Equal(0f, Time.timeScale);
     }
 

@@ -64,4 +64,13 @@ public abstract class Play
     {
         PlayerPrefs.SetFloat(key, value);
     }
+
+    // Opens level2 with the times an airport level button stores.
+    protected static GameController2 Level2(float timeRemaining, float gameTime)
+    {
+        Store("timeRemainig", timeRemaining);
+        Store("gameTime", gameTime);
+        Run("load level2");
+        return Script<GameController2>("GameController");
+    }
 }

@@ -31,10 +31,7 @@ public class RuleTests : Play
     [Fact]
     public void Level2PenaltyDownToTheTimeLeftEndsByGameOver2()
     {
-        Store("timeRemainig", 20f);
-        Store("gameTime", 21f);
-        Run("load level2");
-        GameController2 game = Script<GameController2>("GameController");
+        GameController2 game = Level2(20f, 21f);
         Until(() => game.AtCheck);
         Run("wait 2.1");
         Assert.Equal(19f, game.gameTime);
@@ -49,11 +46,9 @@ public class RuleTests : Play
     [Fact]
     public void Level2FinishKeepsALargerMultiplier()
     {
-        Store("timeRemainig", 10f);
-        Store("gameTime", 13f);
         Store("MultiplyFinish", 1.5f);
         Store("Multiplier", 3f);
-        Run("load level2");
+        Level2(10f, 13f);
         Find("Player").SetActive(false);
         Run("wait 25");
         Assert.NotNull(Find("FinishMenu"));
@@ -63,9 +58,7 @@ public class RuleTests : Play
     [Fact]
     public void Level2DoubleRowsAlternateWithGaps()
     {
-        Store("timeRemainig", 30f);
-        Store("gameTime", 33f);
-        Run("load level2");
+        Level2(30f, 33f);
         GameObject controller = Find("GameController");
         controller.SendMessage("SpawnLimits", 3);
         Assert.Empty(Lines("instantiated Car"));
