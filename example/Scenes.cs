@@ -199,8 +199,7 @@ public static class Scenes
         game.playerExplosion = Make("PlayerExplosion").Prefab();
         game.player = player;
         game.playerObject = playerObject;
-        game.gameOverScore = Make("FinalScore");
-        game.gameOverScore.AddComponent<Text>();
+        game.gameOverScore = Label("FinalScore").gameObject;
         game.pauseMenu = Make("PauseMenu");
         game.pauseButton = Make("PauseButton");
         game.gameOverMenu = Make("GameOverMenu");
