@@ -136,7 +136,7 @@ public static class Scenes
         playerObject.transform.position = new Vector3(-6f, lanes[1], 0f);
         PlayerController player = playerObject.AddComponent<PlayerController>();
         player.movePositions = Array.ConvertAll(lanes, y => new Vector3(-6f, y, 0f));
-        player.speed = 1f;
+        player.speed = 0.1f;
         player.carSwipeSound = Sound("SwipeSound");
         playerObject.AddComponent<AudioSource>();
         playerObject.AddComponent<Collider2D>().size = new Vector2(1f, 0.6f);

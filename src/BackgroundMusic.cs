@@ -13,6 +13,13 @@ public class BackgroundMusic : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        // A track kept from an earlier scene plays on, so a new copy removes itself.
+        if (FindObjectsOfType<BackgroundMusic>().Length > 1)
+        {
+            Destroy(gameObject);
+            return;
+        }
+
         // Setting the latch to match Music on the main menu makes the next Update apply the
         // setting again; for example, Music 1 sets the latch to 1, and the track stops.
         if (Application.loadedLevelName == "MainMenu")

@@ -15,8 +15,8 @@ public class FemaleCharacter : MonoBehaviour {
 		for (int y = 0; y < leg.Length; y++) {
 			leg [y].SetActive (false);
 		}
-		LegChooser ();
 		rand = Random.Range (0,3);
+		LegChooser ();
 	}
 
 	void BodyChooser(){

@@ -272,7 +272,10 @@ public class GameController : MonoBehaviour {
 		}
 	}
 	public void OnApplicationPause(){
-		PausedGame ();
+		// A run that has ended stays as it is.
+		if (!gameOver) {
+			PausedGame ();
+		}
 	}
 	public void ResumedGame(){
 		pauseMenu.SetActive (false);

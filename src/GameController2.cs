@@ -2,10 +2,10 @@
  * Runs one timed round. After a two-second start delay, two coroutines spawn hazards and pickups
  * into the upper and lower lane pairs. Meanwhile Update advances a real-time clock, raises
  * Time.timeScale in steps, and watches for crash, time-penalty and finish conditions. Elapsed time
- * is always Time.realtimeSinceStartup minus realtimeTime, so it ignores timeScale, whereas every
- * WaitForSeconds here is scaled and speeds up or freezes with gameSpeed. The gameOver, pausedGame
- * and finishGame flags are shared by Update and the coroutines, and they make each ending
- * coroutine start once.
+ * is always Time.realtimeSinceStartup minus realtimeTime, so it ignores timeScale and stands still
+ * while the pause menu is open, whereas every WaitForSeconds here is scaled and speeds up or
+ * freezes with gameSpeed. The gameOver, pausedGame and finishGame flags are shared by Update and
+ * the coroutines, and they make each ending coroutine start once.
  */
 using UnityEngine;
 using System.Collections;
@@ -91,6 +91,8 @@ public class GameController2 : MonoBehaviour
 		pausedGame = false;
 		finishGame = false;
 		Time.timeScale = gameSpeed = 1.0f;
+		// No speed step comes before StartTheGame sets the schedule.
+		increaseDiff = Mathf.Infinity;
 		pauseMenu.SetActive (false);
 		gameOverMenu.SetActive (false);
 
@@ -126,6 +128,9 @@ public class GameController2 : MonoBehaviour
 			StartCoroutine (GameOver ());
 		} else if (pausedGame == false && finishGame == false) {
 			UpdateTime ();
+		} else if (gameOver == false && finishGame == false) {
+			// While paused, realtimeTime moves on with real time, so the elapsed time stands still.
+			realtimeTime += Time.unscaledDeltaTime;
 		}
 
 		// gameTime only falls, by two seconds per checkpoint stop, so once it reaches
@@ -311,15 +316,21 @@ public class GameController2 : MonoBehaviour
 
 	public void OnApplicationPause ()
 	{
-		PausedGame ();
+		// A round that has ended stays as it is.
+		if (gameOver == false && finishGame == false) {
+			PausedGame ();
+		}
 	}
 
 	public void ResumedGame ()
 	{
 		pauseMenu.SetActive (false);
 		pausedGame = false;
-		// Resumes at the ramped speed rather than at 1.
-		Time.timeScale = gameSpeed;
+		// Resumes at the ramped speed rather than at 1; during a checkpoint stop, Update does that
+		// when the stop ends.
+		if (AtCheck == false) {
+			Time.timeScale = gameSpeed;
+		}
 	}
 
 	public void RestartGame ()

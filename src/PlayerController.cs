@@ -43,13 +43,11 @@ public class PlayerController : MonoBehaviour {
 				lastPosition = touch.position;
 				if (Mathf.Abs(lastPosition.y - firstPosition.y) > dragDistance)
 				{ 
-					// An upward swipe lowers the index toward 0. MoveTowards moves at most
-					// Time.deltaTime * speed * 80 units toward the target, in this frame only.
+					// An upward swipe lowers the index toward 0.
 					if (lastPosition.y > firstPosition.y && position > 0 && (isTouch == false))
 					{
 						isTouch = true;
 						position = position - 1;
-						transform.position = Vector3.MoveTowards (transform.position, movePositions [position], Time.deltaTime * (speed * 80));
 						if(PlayerPrefs.GetInt("SFX") == 0) {
 							carSwipeSound.GetComponent<AudioSource>().Play();
 						}
@@ -60,7 +58,6 @@ public class PlayerController : MonoBehaviour {
 					{ //down swipe 
 						isTouch = true;
 						position = position + 1;
-						transform.position = Vector3.MoveTowards (transform.position, movePositions [position], Time.deltaTime * (speed * 80));
 						if(PlayerPrefs.GetInt("SFX") == 0) {
 							carSwipeSound.GetComponent<AudioSource>().Play();
 						}
@@ -71,6 +68,8 @@ public class PlayerController : MonoBehaviour {
 			}
 		}    
 
+		// Each frame the player moves at most Time.deltaTime * speed * 80 units toward its lane.
+		transform.position = Vector3.MoveTowards (transform.position, movePositions [position], Time.deltaTime * (speed * 80));
 	}
 
 	void OnMouseDown () {

@@ -19,7 +19,10 @@ public class JobTests : Play
         Run("send Menu BackToMain");
         Assert.Equal("secondmenu", Application.loadedLevelName);
         Assert.Same(music, Script<AudioSource>("Music"));
-        Run("send Sound MuteMusic");
+        Run("load MainMenu");
+        Assert.Single(Engine.ActiveObjects(), o => o.name == "Music");
+        Assert.Equal(1, Said("sound played: Music"));
+        Run("send Menu BackToMain", "send Sound MuteMusic");
         Assert.False(music.isPlaying);
         Run("send Sound PlayMusic");
         Assert.True(music.isPlaying);
@@ -183,6 +186,8 @@ public class JobTests : Play
         Assert.NotNull(Find("GameOverMenu"));
         Assert.Equal(Script<Text>("Score").text, Script<Text>("FinalScore").text);
         Assert.Equal(0f, Time.timeScale);
+        Run("send GameController OnApplicationPause");
+        Assert.Null(Find("PauseMenu"));
     }
 
     [Fact]
@@ -206,9 +211,11 @@ public class JobTests : Play
         Until(() => game.AtCheck);
         Assert.Equal(0f, Time.timeScale);
         Assert.Null(Find("CheckPoint"));
-        Run("wait 1.9");
+        Run("send GameController PausedGame", "wait 3");
+        Assert.True(game.AtCheck);
+        Run("send GameController ResumedGame", "wait 1.7");
         Assert.Equal(0f, Time.timeScale);
-        Run("wait 0.2");
+        Run("wait 0.3");
         Assert.False(game.AtCheck);
         Assert.Equal(game.gameSpeed, Time.timeScale);
         Assert.Equal(31f, game.gameTime);
@@ -247,8 +254,9 @@ public class JobTests : Play
         Assert.Equal(0f, Time.timeScale);
         Assert.NotNull(Find("PauseMenu"));
         string left = Script<Text>("RequiredTime").text;
-        Run("wait 1");
+        Run("wait 30");
         Assert.Equal(left, Script<Text>("RequiredTime").text);
+        Assert.False(game.finishGame);
         Run("send GameController ResumedGame");
         Assert.Null(Find("PauseMenu"));
         Assert.Equal(game.gameSpeed, Time.timeScale);
@@ -259,6 +267,8 @@ public class JobTests : Play
         Assert.Null(Find("Player"));
         Assert.NotNull(Find("GameOverMenu"));
         Assert.Equal(GameOverText, Script<Text>("FinalScore").text);
+        Run("send GameController OnApplicationPause");
+        Assert.Null(Find("PauseMenu"));
         Run("send GameController RestartGame");
         Assert.Equal(2, Said("scene loaded: level2"));
         Run("send GameController LoadLevels");
@@ -272,7 +282,7 @@ public class JobTests : Play
     [Fact]
     public void J16_SwipeChangesLaneAndTapPlaysASound()
     {
-        Run("load level1", "swipe up");
+        Run("load level1", "swipe up", "wait 0.2");
         Assert.Equal(1f, Find("Player").transform.position.y);
         Assert.Equal(1, Said("sound played: SwipeSound"));
         Run("send Player OnMouseDown");

@@ -92,11 +92,11 @@ public class RuleTests : Play
     [Fact]
     public void LanesStopAtTheTopAndBottomAndSwipesAreSilentWithoutSFX()
     {
-        Run("load level1", "swipe up", "swipe up");
+        Run("load level1", "swipe up", "swipe up", "wait 0.5");
         Assert.Equal(1f, Find("Player").transform.position.y);
         Assert.Equal(1, Said("sound played: SwipeSound"));
         PlayerPrefs.SetInt("SFX", 1);
-        Run("swipe down", "swipe down", "swipe down", "swipe down");
+        Run("swipe down", "swipe down", "swipe down", "swipe down", "wait 1");
         Assert.Equal(-2.85f, Find("Player").transform.position.y);
         Assert.Equal(1, Said("sound played: SwipeSound"));
     }

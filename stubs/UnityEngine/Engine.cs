@@ -24,7 +24,7 @@ namespace UnityEngine
         internal static string level = "", nextLevel;
         internal static AsyncOperation loading;
         internal static int frame;
-        internal static float realtime, time, sinceLoad, deltaTime, timeScale = 1f;
+        internal static float realtime, time, sinceLoad, deltaTime, step, timeScale = 1f;
         static List<Routine> routines = new List<Routine>();
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         static bool building;
@@ -43,7 +43,7 @@ namespace UnityEngine
             nextLevel = null;
             loading = null;
             frame = 0;
-            realtime = time = sinceLoad = deltaTime = 0f;
+            realtime = time = sinceLoad = deltaTime = step = 0f;
             timeScale = 1f;
         }
 
@@ -60,6 +60,7 @@ namespace UnityEngine
         public static void Frame(float step)
         {
             frame++;
+            Engine.step = step;
             realtime += step;
             deltaTime = step * timeScale;
             time += deltaTime;

@@ -85,6 +85,16 @@ namespace UnityEngine
         {
             obj.keep = true;
         }
+
+        // The scripts of type T on active objects, those kept from earlier scenes too.
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var found = new List<T>();
+            foreach (GameObject o in Engine.ActiveObjects())
+                foreach (Component part in o.components)
+                    if (part is T script) found.Add(script);
+            return found.ToArray();
+        }
     }
 
     public class GameObject : Object

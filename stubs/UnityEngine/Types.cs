@@ -90,6 +90,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Infinity = float.PositiveInfinity;
         public static float Abs(float f) { return Math.Abs(f); }
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
     }
@@ -106,6 +107,7 @@ namespace UnityEngine
     {
         public static float time { get { return Engine.time; } }
         public static float deltaTime { get { return Engine.deltaTime; } }
+        public static float unscaledDeltaTime { get { return Engine.step; } }
         public static float timeSinceLevelLoad { get { return Engine.sinceLoad; } }
         public static float realtimeSinceStartup { get { return Engine.realtime; } }
         public static float timeScale { get { return Engine.timeScale; } set { Engine.timeScale = value; } }
