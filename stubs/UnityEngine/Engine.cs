@@ -65,10 +65,7 @@ namespace UnityEngine
             deltaTime = step * timeScale;
             time += deltaTime;
             sinceLoad += deltaTime;
-            var scripts = new List<MonoBehaviour>();
-            foreach (GameObject o in ActiveObjects())
-                foreach (Component part in o.components)
-                    if (part is MonoBehaviour script) scripts.Add(script);
+            MonoBehaviour[] scripts = Object.FindObjectsOfType<MonoBehaviour>();
             foreach (MonoBehaviour script in scripts)
                 if (!script.started && Live(script))
                 {
