@@ -190,7 +190,7 @@ public class GameController2 : MonoBehaviour
 	IEnumerator SpawnEnemyBikeUpperLaneWave ()
 	{
 		yield return new WaitForSeconds (spawnBikeUpperLaneStart);
-		while (true && gameOver == false && finishGame == false) {
+		while (gameOver == false && finishGame == false) {
 			for (int i = 0; i < bikeUpperLaneCount; i++) {
 				if (finishGame == true) {
 					break;
@@ -216,7 +216,7 @@ public class GameController2 : MonoBehaviour
 	IEnumerator SpawnEnemyBikeBottomLaneWave ()
 	{
 		yield return new WaitForSeconds (spawnBikeBottomLaneStart);
-		while (true && gameOver == false && finishGame == false) {
+		while (gameOver == false && finishGame == false) {
 			for (int i = 0; i < bikeBottomLaneCount; i++) {
 				if (finishGame == true) {
 					break;
