@@ -1,5 +1,5 @@
 /*
- * One short test a job of shared/JOBS.md, played through the example's scenes and commands.
+ * One short test for each thing a player does, played through the example's scenes and commands.
  */
 using System.Linq;
 using UnityEngine;
@@ -11,7 +11,7 @@ public class JobTests : Play
     public const string GameOverText = "ﺓﻭﺮﻜﻟﺍ ﻚﻴﻠﻋ ﺖﺣﺍﺭ";
 
     [Fact]
-    public void J01_MusicPlaysAcrossScenesUntilMuted()
+    public void MusicPlaysAcrossScenesUntilMuted()
     {
         Run("load MainMenu");
         AudioSource music = Script<AudioSource>("Music");
@@ -29,7 +29,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J02_BannerShowsAtTheBottomUntilItsSceneGoes()
+    public void BannerShowsAtTheBottomUntilItsSceneGoes()
     {
         Run("load MainMenu");
         Assert.Equal(1, Said("banner ad created: YOUR_BANNER_AD_UNIT_ID, SmartBanner at Bottom"));
@@ -41,7 +41,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J03_InterstitialShowsOnceThenOpensSecondMenu()
+    public void InterstitialShowsOnceThenOpensSecondMenu()
     {
         Run("load Ad", "wait 1");
         Assert.Equal(1, Said("interstitial ad opened and closed"));
@@ -49,7 +49,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J04_MenuButtonsOpenTheirScenesAtNormalSpeed()
+    public void MenuButtonsOpenTheirScenesAtNormalSpeed()
     {
         var buttons = new[] { ("LevelChooser", "chooselevel"), ("StartLevel1", "level1"), ("StartLevel2", "airportlevels"), ("LeaderBoard", "leaderboard"), ("BackToMain", "secondmenu") };
         foreach (var (button, scene) in buttons)
@@ -65,7 +65,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J05_SoundSettingsAreStoredAndShown()
+    public void SoundSettingsAreStoredAndShown()
     {
         PlayerPrefs.SetInt("SFX", 1);
         Run("load secondmenu");
@@ -94,7 +94,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J06_ClickSoundPlaysOnlyWhileSFXIsOn()
+    public void ClickSoundPlaysOnlyWhileSFXIsOn()
     {
         Run("load secondmenu", "send Button CheckSound");
         Assert.Equal(1, Said("sound played: Button"));
@@ -103,7 +103,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J07_LockedLevelsStayHiddenAndCannotBePressed()
+    public void LockedLevelsStayHiddenAndCannotBePressed()
     {
         Store("Multiplier", 2f);
         Run("load airportlevels");
@@ -115,7 +115,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J08_AirportLevelStoresItsTimesAndOpensLevel2()
+    public void AirportLevelStoresItsTimesAndOpensLevel2()
     {
         Store("Multiplier", 1.5f);
         Run("load airportlevels", "send Level2 LoadAirport");
@@ -128,7 +128,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J09_Level1RunSpawnsScoresAndSpeedsUp()
+    public void Level1RunSpawnsScoresAndSpeedsUp()
     {
         Store("Multiplier", 1.5f);
         Run("load level1");
@@ -148,7 +148,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J10_Level1PauseResumeRestartAndLeave()
+    public void Level1PauseResumeRestartAndLeave()
     {
         Run("load level1", "wait 1", "send GameController PausedGame");
         GameController game = Script<GameController>("GameController");
@@ -173,7 +173,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J11_Level1CrashEndsTheRun()
+    public void Level1CrashEndsTheRun()
     {
         Run("load level1", "wait 1");
         Script<DestroyEnemy>("Player").playerHealth = 0;
@@ -191,7 +191,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J12_Level2TimersCountDownWhileLanesSpawn()
+    public void Level2TimersCountDownWhileLanesSpawn()
     {
         Level2(30f, 33f);
         Find("Player").SetActive(false);
@@ -205,7 +205,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J13_CheckpointFreezesForTwoSecondsAndCostsTwo()
+    public void CheckpointFreezesForTwoSecondsAndCostsTwo()
     {
         GameController2 game = Level2(30f, 33f);
         Until(() => game.AtCheck);
@@ -223,7 +223,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J14_Level2FinishRaisesTheMultiplierAndUnlocks()
+    public void Level2FinishRaisesTheMultiplierAndUnlocks()
     {
         Store("MultiplyFinish", 1.5f);
         Store("Multiplier", 1f);
@@ -247,7 +247,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J15_Level2MenusAndCrash()
+    public void Level2MenusAndCrash()
     {
         GameController2 game = Level2(30f, 33f);
         Run("wait 1", "send GameController PausedGame");
@@ -280,7 +280,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J16_SwipeChangesLaneAndTapPlaysASound()
+    public void SwipeChangesLaneAndTapPlaysASound()
     {
         Run("load level1", "swipe up", "wait 0.2");
         Assert.Equal(1f, Find("Player").transform.position.y);
@@ -290,7 +290,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J17_HazardsHurtPowerUpsHealCheckpointsStop()
+    public void HazardsHurtPowerUpsHealCheckpointsStop()
     {
         Run("load level1", "wait 0.1");
         GameController game = Script<GameController>("GameController");
@@ -315,7 +315,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J18_HazardsMoveWithTimeScale()
+    public void HazardsMoveWithTimeScale()
     {
         Run("load level1", "wait 0.1");
         GameObject bike = GameObject.Instantiate(Script<GameController>("GameController").Bike1, new Vector3(10f, 0.9f, 0f), Quaternion.identity);
@@ -331,7 +331,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J19_SceneryComesAtItsTimes()
+    public void SceneryComesAtItsTimes()
     {
         Run("load level1");
         Find("Player").SetActive(false);
@@ -368,7 +368,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J20_EachSpawnShowsOneVariantOfItsOwn()
+    public void EachSpawnShowsOneVariantOfItsOwn()
     {
         Run("load secondmenu");
         Assert.Single(Script<SloganChanger>("Slogans").slogan, s => s.activeSelf);
@@ -390,7 +390,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J21_LoadersOpenTheLevelsInTheBackground()
+    public void LoadersOpenTheLevelsInTheBackground()
     {
         Run("load loadlevel1", "wait 0.1");
         Assert.Equal(1, Said("scene loaded: loadlevel1"));
